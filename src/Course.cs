@@ -129,7 +129,7 @@ namespace StudentManagerSys
 
                 // These three columns are compared as text. Every other column tries a numeric
                 // comparison first.
-                if (selectype == "courseno" || selectype == "coursename" || selectype == "coursetype")
+                if (column == "courseno" || column == "coursename" || column == "coursetype")
                 {
                     this.cmd.CommandText = "select * from course where " + column + "=?";
                     this.AddParameter("@item", item);
