@@ -167,11 +167,11 @@ namespace StudentManagerSys
 
         public void update(string studentno, string studentname, string studentsex, string studentbirth, string studentnative, string studentaddress)
         {
-            // In update, studentsex is written as a literal number, not a parameter. The exact
-            // text "true" gives 0, and anything else, including null or "True", gives 1.
+            // In update, studentsex is written as a literal number, not a parameter. The text
+            // "true", in any case, gives 0, and anything else, including null, gives 1.
             int i = 0;
 
-            if (studentsex == "true") { i = 0; } else { i = 1; }
+            if (string.Equals(studentsex, "true", StringComparison.OrdinalIgnoreCase)) { i = 0; } else { i = 1; }
 
             // Because the sex value is inlined, the parameter list below skips it. The remaining
             // five placeholders bind in order, with studentno last.

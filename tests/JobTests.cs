@@ -40,6 +40,12 @@ namespace StudentManagerSys
             this.Click("学生信息", "显示全部");
 
             Assert.Equal(new[] { "s2|王五|0|||" }, this.Rows("学生信息"));
+
+            this.Fill("学生信息", "studentno", "s2", "studentsex", "女");
+            this.Click("学生信息", "修改");
+            Dialogs.Closing(() => new Student().update("s2", "王五", "True", "", "", ""));
+            this.Click("学生信息", "显示全部");
+            Assert.Equal(new[] { "s2|王五|0|||" }, this.Rows("学生信息"));
         }
 
         [Fact]
