@@ -45,13 +45,13 @@ namespace StudentManagerSys
         /// Both keys must match, so only the single score for that student and course is removed.
         /// Matching no row still reports success.
         /// </summary>
-        public void delete(string studnetno, string courseno)
+        public void delete(string studentno, string courseno)
         {
             this.cmd.CommandText = "delete * from score where studentno = ? AND courseno = ?";
             this.cmd.Parameters.Clear();
             // Positional binding: studentno must be added before courseno to match the order of
             // the placeholders.
-            this.AddParameter("@studentno", studnetno);
+            this.AddParameter("@studentno", studentno);
             this.AddParameter("@courseno", courseno);
 
             this.cmd.Connection = this.conn;
