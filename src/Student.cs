@@ -169,13 +169,13 @@ namespace StudentManagerSys
         {
             // In update, studentsex is written as a literal number, not a parameter. The text
             // "true", in any case, gives 0, and anything else, including null, gives 1.
-            int i = 0;
+            int sex = 0;
 
-            if (string.Equals(studentsex, "true", StringComparison.OrdinalIgnoreCase)) { i = 0; } else { i = 1; }
+            if (string.Equals(studentsex, "true", StringComparison.OrdinalIgnoreCase)) { sex = 0; } else { sex = 1; }
 
             // Because the sex value is inlined, the parameter list below skips it. The remaining
             // five placeholders bind in order, with studentno last.
-            this.cmd.CommandText = " update student set studentname=?, studentsex=" + i +
+            this.cmd.CommandText = " update student set studentname=?, studentsex=" + sex +
                                      ", studentbirth=?, studentnative=?, studentaddress=? where studentno=?";
             this.cmd.Parameters.Clear();
             this.AddParameter("@studentname", studentname);
